@@ -839,6 +839,7 @@ namespace MAX5996
             this.txt_Status.Size = new System.Drawing.Size(466, 81);
             this.txt_Status.TabIndex = 2;
             this.txt_Status.TabStop = false;
+            this.txt_Status.TextChanged += new System.EventHandler(this.txt_Status_TextChanged);
             // 
             // btn_Clear
             // 
