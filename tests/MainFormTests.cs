@@ -120,6 +120,7 @@ namespace MAX5996.Tests
 
             _app.Ui(() => _app.Field<ComboBox>("Ports_ComboBox1").SelectedIndex = 1);
             Assert.EndsWith("(" + _app.Port(1) + ") selected \r\n", _app.Log);
+            Assert.Equal(_app.Log.Length, _app.Ui(() => _app.Field<TextBox>("txt_Status").SelectionStart));
             Assert.True(_app.Ui(() => _app.Field<Button>("Connect_Button").Enabled));
         }
 
