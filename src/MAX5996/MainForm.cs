@@ -68,7 +68,7 @@ namespace MAX5996
             chart2.ChartAreas[0].AxisX.Maximum = 1424;
             chart2.ChartAreas[0].AxisX.Minimum = -48;
             chart2.ChartAreas[0].AxisY.Maximum = 25;
-            chart1.ChartAreas[0].AxisY.Minimum = 0;
+            chart2.ChartAreas[0].AxisY.Minimum = 0;
             chart2.ChartAreas[0].AxisX.Enabled = AxisEnabled.False;
             chart2.ChartAreas[0].AxisY.Enabled = AxisEnabled.False;
 
