@@ -86,7 +86,7 @@ namespace HidLibrary
             _board = board;
         }
 
-        // The stand-in boards are never plugged in or out while listed.
+        // A board is plugged in or out only by HIDLIBRARY_STUB_FIRMWARE, and raises no event.
         public event Action Inserted { add { } remove { } }
 
         public event Action Removed { add { } remove { } }
@@ -95,7 +95,7 @@ namespace HidLibrary
 
         public bool IsOpen { get; private set; }
 
-        public bool IsConnected => IsOpen;
+        public bool IsConnected => Board.Attached().Contains(_board);
 
         public bool MonitorDeviceEvents { get; set; }
 
@@ -123,7 +123,7 @@ namespace HidLibrary
 
         /// <summary>
         /// Hands the frame in the report to the board and queues its reply, in reports of at most
-        /// ReportLength - 2 bytes each.
+        /// ReportLength - 1 bytes each.
         /// </summary>
         public bool WriteReport(HidReport report)
         {
@@ -132,10 +132,10 @@ namespace HidLibrary
                 return false;
             }
             byte[] reply = _board.Answer(report.Data.Skip(1).Take(report.Data[0]).ToArray());
-            for (int offset = 0; offset < reply.Length; offset += ReportLength - 2)
+            for (int offset = 0; offset < reply.Length; offset += ReportLength - 1)
             {
                 byte[] data = new byte[ReportLength];
-                data[0] = (byte)Math.Min(ReportLength - 2, reply.Length - offset);
+                data[0] = (byte)Math.Min(ReportLength - 1, reply.Length - offset);
                 Array.Copy(reply, offset, data, 1, data[0]);
                 _input.Add(new HidReport(data, HidDeviceData.ReadStatus.Success));
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Welrevex;
 using Xunit;
 using static Welrevex.Bridge;
@@ -106,10 +107,26 @@ namespace MAX5996.Tests
             {
                 Assert.Equal(ResponseStatus.SuccessfulResponse, _bridge.AddInterface(InterfaceType.Gpio, i, Pin.P0_0));
             }
-            // 6 records of 11 bytes make a 69-byte reply, more than one report holds.
+            // 6 records of 11 bytes make a 69-byte reply: a full report of 63 bytes, then 6.
             ListInterfaceResponse list = _bridge.ListInterfaces();
             Assert.Equal(ResponseStatus.SuccessfulResponse, list.Status);
             Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, list.Interfaces.Select(i => i.No));
+        }
+
+        [Fact]
+        public void AnAdapterClosedAndOpenedAgainWritesToTheBoard()
+        {
+            HIDAdapter adapter = new HIDAdapter();
+            adapter.Open(FirstBoard());
+            adapter.Close();
+            Assert.False(adapter.IsOpen);
+
+            adapter.Open(FirstBoard());
+            ManualResetEventSlim replied = new ManualResetEventSlim();
+            adapter.DataReceived += data => replied.Set();
+            adapter.Write(new byte[] { 0x01, 0x02 }, 0, 2);
+            Assert.True(replied.Wait(1500));
+            adapter.Close();
         }
 
         [Fact]

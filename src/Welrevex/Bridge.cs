@@ -62,7 +62,7 @@ namespace Welrevex
 
         private IUSBAdapter _adapter = null;
 
-        private CommunicationStatus _comStatus = CommunicationStatus.Closed;
+        private volatile CommunicationStatus _comStatus = CommunicationStatus.Closed;
         private System.Timers.Timer _timeoutTimer = new System.Timers.Timer();
 
         /// <summary>
@@ -273,13 +273,18 @@ namespace Welrevex
                     return new GenericResponse(ResponseStatus.ComPortUnavailable, null);
                 }
 
-                while (_comStatus != CommunicationStatus.Idle);
-
-                // The loop just above spins, with no timeout, until any other exchange returns the
-                // status to Idle. Flag and index are then cleared before entering Waiting and
-                // before writing, so nothing from an earlier exchange is taken as this reply.
+                // Waits up to 1500 ms for any other exchange to return the status to Idle. Flag,
+                // index and byte timer are then cleared before entering Waiting and before
+                // writing, so nothing from an earlier exchange is taken as this reply.
+                Stopwatch idle = Stopwatch.StartNew();
+                while (_comStatus != CommunicationStatus.Idle)
+                {
+                    if (idle.ElapsedMilliseconds > 1500)
+                    { return new GenericResponse(ResponseStatus.Timeout, null); }
+                }
                 _messageReceivedFlag = false;
                 _receiveBufferIndex = 0;
+                _timeoutTimer.Stop();
 
                 // Status must be Waiting before Write. The receive handler ignores data in Idle
                 // state, so a fast reply would otherwise be lost.
@@ -382,10 +387,11 @@ namespace Welrevex
 
         /// <summary>
         /// Names starting with "COM" are opened through the CDC adapter; any other name goes
-        /// through the HID adapter.
+        /// through the HID adapter. An adapter opened before is closed first.
         /// </summary>
         public ResponseStatus Open(string portName)
         {
+            Close();
             ///<summary> 
             /// Opens COM port with set Baud rate stated in initialization. When Open port it will initialie communication,
             /// clear any unwanted data or noise that could interfear later communication.
@@ -845,9 +851,11 @@ namespace Welrevex
                 }
             }
 
-            // Length counts id and interface plus the data, and the byte cast wraps once data
-            // exceeds 253 bytes. E.g. 3 words at 12 bits give 6 data bytes, length 8 and a 9-byte
-            // message.
+            // Length counts id and interface plus the data, so more than 253 data bytes can't be
+            // framed and return Overflow. E.g. 3 words at 12 bits give 6 data bytes, length 8 and
+            // a 9-byte message.
+            if (buffer.Length > 253)
+            { return new SpiResponse(ResponseStatus.Overflow, null); }
             byte len = (byte)(buffer.Length + 2);
             byte[] hdr = { len, 0x12, interfaceNo };
             byte[] message = new byte[buffer.Length + hdr.Length];
@@ -947,6 +955,8 @@ namespace Welrevex
                 }
             }
 
+            if (buffer.Length > 253)
+            { return new SpiResponse(ResponseStatus.Overflow, null); }
             byte len = (byte)(buffer.Length + 2);
             // Same framing and width packing as SpiWrite, with function id 0x13.
             byte[] hdr = { len, 0x13, interfaceNo };

@@ -202,12 +202,17 @@ namespace Welrevex
                                     // boards not plugged in now, which is why the caller checks
                                     // the live port names.
                                     commList.Add((string)rk6.GetValue("PortName"));
+                                    rk6.Close();
                                 }
+                                rk5.Close();
                             }
                         }
+                        rk4.Close();
                     }
                 }
+                rk3.Close();
             }
+            rk2.Close();
             // Return List of ports for the device id-prod id combo.
             return commList;
         }

@@ -32,8 +32,8 @@ namespace Welrevex
         {
             get
             {
-                // Stays false until Open has created a device.
-                return _device != null && _device.IsConnected;
+                // False until Open has created a device, after Close, and while it is unplugged.
+                return _device != null && _device.IsConnected && _device.IsOpen;
             }
         }
 
@@ -64,9 +64,15 @@ namespace Welrevex
         /// </summary>
         public void Open(string device)
         {
-            // A disconnected device is replaced with a new instance for the given path.
+            // A closed or disconnected device is released and replaced with a new instance for
+            // the given path.
             if (_device == null || !IsOpen)
             {
+                if (_device != null)
+                {
+                    _device.DataReceived -= PortDataReceived;
+                    _device.Dispose();
+                }
                 _device = new HIDRaw(device);
                 if (_device != null)
                 {

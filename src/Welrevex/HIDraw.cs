@@ -42,7 +42,7 @@ namespace Welrevex
 
         public void Close()
         {
-            if (_hidDevice != null && _hidDevice.IsConnected)
+            if (_hidDevice != null && _hidDevice.IsOpen)
             {
                 _hidDevice.CloseDevice();
             }
@@ -53,6 +53,8 @@ namespace Welrevex
         public bool IsListening { get; private set; }
 
         public bool IsConnected => _hidDevice.IsConnected;
+
+        public bool IsOpen => _hidDevice.IsOpen;
 
         public static IEnumerable<HIDRaw> Enumerate(params int[] productIds)
         {
@@ -112,10 +114,10 @@ namespace Welrevex
                 if (report.Data.Length > 0 && DataReceived != null)
                 {
                     // The first data byte is the payload length. A payload is raised only when it
-                    // is shorter than Data.Length - 1. For example, with 64 data bytes and a
-                    // prefix of 10, bytes 1 to 10 are passed on.
+                    // fits in the Data.Length - 1 bytes after it. For example, with 64 data bytes
+                    // and a prefix of 10, bytes 1 to 10 are passed on.
                     byte[] xData = new byte[report.Data[0]];
-                    if (xData.Length < (report.Data.Length - 1))
+                    if (xData.Length <= (report.Data.Length - 1))
                     {
                         Array.Copy(report.Data, 1, xData, 0, xData.Length);
                         DataReceived(xData);
@@ -147,7 +149,12 @@ namespace Welrevex
 
         public void Dispose()
         {
-            _hidDevice.CloseDevice();
+            // _hidDevice is null when the constructor found no device at the path.
+            if (_hidDevice != null)
+            {
+                _hidDevice.MonitorDeviceEvents = false;
+                _hidDevice.CloseDevice();
+            }
             GC.SuppressFinalize(this);
         }
         ~HIDRaw()
