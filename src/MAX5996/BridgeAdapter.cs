@@ -95,10 +95,8 @@ namespace MAX5996
             Welrevex.Bridge.Pin[] pinsLLDP = { Welrevex.Bridge.Pin.P0_4 };
             Welrevex.Bridge.Pin[] pinsMEC = { Welrevex.Bridge.Pin.P0_7 };
             
-            // Interface numbers 0 and 1 must match LLDP_INTERFACE and MEC_INTERFACE, which the
-            // read and write methods use.
-            bridge.AddInterface(Welrevex.Bridge.InterfaceType.PulseTrain, 0, pinsLLDP);
-            bridge.AddInterface(Welrevex.Bridge.InterfaceType.MEC, 1, pinsMEC);
+            bridge.AddInterface(Welrevex.Bridge.InterfaceType.PulseTrain, LLDP_INTERFACE, pinsLLDP);
+            bridge.AddInterface(Welrevex.Bridge.InterfaceType.MEC, MEC_INTERFACE, pinsMEC);
         }
 
         public bool Send_LLDP(bool power_limit, byte value)
@@ -111,7 +109,7 @@ namespace MAX5996
 
             // Writes on interface 0, which SelectInterfaces registers as the pulse-train interface
             // on pin P0_4.
-            return (bridge.LLDPWrite(LLDP_INTERFACE, 1, 10, data_to_send) == Welrevex.Bridge.ResponseStatus.SuccessfulResponse);
+            return (bridge.LLDPWrite(LLDP_INTERFACE, MEC_INTERFACE, 10, data_to_send) == Welrevex.Bridge.ResponseStatus.SuccessfulResponse);
         }
 
         /// <summary>
@@ -157,7 +155,7 @@ namespace MAX5996
         /// first, the next two (50/75 each) give 5 to 8, e.g. 50,75,50 gives 7. Any other pattern
         /// gives -1.
         /// </summary>
-        public int decoce_class(byte[] class_bits)
+        public int decode_class(byte[] class_bits)
         {
             int value = -1;
 

@@ -279,10 +279,10 @@ namespace MAX5996
         private void updateLabel(Control.ControlCollection control, string name, string txt)
         {
             // Find searches nested controls too. A missing name is ignored rather than thrown.
-            Label tmp = control.Find(name, true).FirstOrDefault() as Label;
-            if (tmp != null)
+            Label label = control.Find(name, true).FirstOrDefault() as Label;
+            if (label != null)
             {
-                tmp.Text = txt;
+                label.Text = txt;
             }
         }
 
@@ -633,14 +633,14 @@ namespace MAX5996
 
         private void LLDP_Send_Click(object sender, EventArgs e)
         {
-            Thread sendThread = new Thread(LLPDSendThread);
+            Thread sendThread = new Thread(LLDPSendThread);
             // Set on the UI thread before the worker starts, so a result left over from an earlier
             // send is cleared at once.
             ACK_StatusIndicator.IndicatorColor = StatusIndicatorColor.YellowOff;
             sendThread.Start();
         }
 
-        private void LLPDSendThread()
+        private void LLDPSendThread()
         {
             ButtonEnabled_Set(LLDP_Send, false);
             bool status = false;
@@ -712,8 +712,8 @@ namespace MAX5996
                 // separately below.
                 Array.Copy(mec_buffer, 5, mec_power, 0, 8);
 
-                int tmp = Bridge.decoce_class(mec_class);
-                if(tmp == -1)
+                int decoded_class = Bridge.decode_class(mec_class);
+                if(decoded_class == -1)
                 {
                     // A -1 decode is tolerated five times in a row, keeping the last class shown.
                     // From the sixth miss on, the counter stays at 5, so "N/A" stays until a good
@@ -721,7 +721,7 @@ namespace MAX5996
                     if(class_success_ctr == 5)
                     {
                         TextBoxText_Set(classValueTextBox, "N/A");
-                        class_level = tmp;
+                        class_level = decoded_class;
                     }
                     else
                     {
@@ -731,7 +731,7 @@ namespace MAX5996
                 else
                 {
                     class_success_ctr = 0;
-                    class_level = tmp;
+                    class_level = decoded_class;
                     TextBoxText_Set(classValueTextBox, class_level.ToString());
                 }
 
