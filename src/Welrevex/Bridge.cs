@@ -121,21 +121,21 @@ namespace Welrevex
             List<string> ports = new List<string>();
             // Walks Enum\bus\device\instance\Device Parameters. An instance with Device Parameters
             // but no PortName adds a null entry.
-            Microsoft.Win32.RegistryKey USBKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Enum");
-            foreach (string subKeyName in USBKey.GetSubKeyNames())
+            Microsoft.Win32.RegistryKey enumKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Enum");
+            foreach (string subKeyName in enumKey.GetSubKeyNames())
             {
-                Microsoft.Win32.RegistryKey subKey = USBKey.OpenSubKey(subKeyName);
+                Microsoft.Win32.RegistryKey subKey = enumKey.OpenSubKey(subKeyName);
                 foreach (string deviceKeyName in subKey.GetSubKeyNames())
                 {
                     if (regex.Match(deviceKeyName).Success)
                     {
                         Microsoft.Win32.RegistryKey deviceKey = subKey.OpenSubKey(deviceKeyName);
-                        foreach (string ckey in deviceKey.GetSubKeyNames())
+                        foreach (string instanceKeyName in deviceKey.GetSubKeyNames())
                         {
-                            Microsoft.Win32.RegistryKey ckeyKey = deviceKey.OpenSubKey(ckey);
-                            if (ckeyKey != null)
+                            Microsoft.Win32.RegistryKey instanceKey = deviceKey.OpenSubKey(instanceKeyName);
+                            if (instanceKey != null)
                             {
-                                Microsoft.Win32.RegistryKey nameKey = ckeyKey.OpenSubKey("Device Parameters");
+                                Microsoft.Win32.RegistryKey nameKey = instanceKey.OpenSubKey("Device Parameters");
                                 if (nameKey != null) ports.Add((string)nameKey.GetValue("PortName"));
                             }
                         }
@@ -363,16 +363,16 @@ namespace Welrevex
             // name must be passed back unchanged.
             List<string> deviceList = new List<string>();
 
-            CDCAdapter CDCAdapter = new CDCAdapter();
-            foreach (string z in CDCAdapter.GetAvailableDevices())
+            CDCAdapter cdcAdapter = new CDCAdapter();
+            foreach (string device in cdcAdapter.GetAvailableDevices())
             {
-                deviceList.Add(z);
+                deviceList.Add(device);
             }
 
-            HIDAdapter HIDAdapter = new HIDAdapter();
-            foreach (string z in HIDAdapter.GetAvailableDevices())
+            HIDAdapter hidAdapter = new HIDAdapter();
+            foreach (string device in hidAdapter.GetAvailableDevices())
             {
-                deviceList.Add(z);
+                deviceList.Add(device);
             }
 
             return deviceList.ToArray();
@@ -535,7 +535,7 @@ namespace Welrevex
                 if ((interfaceType == InterfaceType.Spi) || (interfaceType == InterfaceType.ThreeWireSpi))
                 {
                     if (!_spiDictionary.ContainsKey(interfaceNo))
-                    { _spiDictionary.Add(interfaceNo, 8); }
+                    { _spiDictionary.Add(interfaceNo, _defaultSpiBits); }
                 }
             }
 
@@ -760,7 +760,7 @@ namespace Welrevex
 
         public ResponseStatus SpiFormat(byte interfaceNo, byte bits, byte spiMode)
         {
-            byte[] message = { 0x04, 0x10, interfaceNo, (byte)bits, (byte)spiMode };
+            byte[] message = { 0x04, 0x10, interfaceNo, bits, spiMode };
 
             GenericResponse response = SendAndReceiveMessage(message, message.Length);
 
@@ -899,7 +899,7 @@ namespace Welrevex
                     output = new uint[respLen];
                     for (int i = 0; i < respLen; ++i)
                     {
-                        output[index] = (uint)response.Data[i + 3];
+                        output[index] = response.Data[i + 3];
                         index += 1;
                     }
                 }
@@ -999,7 +999,7 @@ namespace Welrevex
                     output = new uint[respLen];
                     for (int i = 0; i < respLen; ++i)
                     {
-                        output[index] = (uint)response.Data[i + 3];
+                        output[index] = response.Data[i + 3];
                         index += 1;
                     }
                 }
@@ -1314,9 +1314,7 @@ namespace Welrevex
 
         public GpioResponse GpioRead(byte interfaceNo)
         {
-            byte cmd = 0x40;
-            byte len = 2;
-            byte[] message = { len, cmd, interfaceNo };
+            byte[] message = { 0x02, 0x40, interfaceNo };
             byte data = 0;
 
             GenericResponse response = SendAndReceiveMessage(message, message.Length);

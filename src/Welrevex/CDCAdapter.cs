@@ -96,7 +96,7 @@ namespace Welrevex
                     _comPort.DataBits = 8;
                     _comPort.StopBits = StopBits.One;
                     _comPort.Handshake = Handshake.None;
-                    _comPort.Parity = (Parity)Enum.Parse(typeof(Parity), "None");
+                    _comPort.Parity = Parity.None;
                     _comPort.RtsEnable = true;
                     _comPort.DtrEnable = true;
                     // Removing the handler first keeps it attached only once, even if the port is
@@ -176,43 +176,42 @@ namespace Welrevex
                RegexOptions.IgnoreCase);
             List<string> commList = new List<string>();
             //Registry Keys
-            RegistryKey rk1 = Registry.LocalMachine;
             // Each device instance under Enum is recorded as bus, then hardware ID (VID/PID), then
             // instance, and the serial port name sits under its Device Parameters key.
-            RegistryKey rk2 = rk1.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum");
-            foreach (string s3 in rk2.GetSubKeyNames())
+            RegistryKey enumKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum");
+            foreach (string busName in enumKey.GetSubKeyNames())
             {
-                RegistryKey rk3 = rk2.OpenSubKey(s3);
-                foreach (string s in rk3.GetSubKeyNames())
+                RegistryKey busKey = enumKey.OpenSubKey(busName);
+                foreach (string deviceName in busKey.GetSubKeyNames())
                 {
                     // The "." in the pattern matches any single character, the separator between
                     // the VID and PID fields.
-                    if (regex.Match(s).Success)
+                    if (regex.Match(deviceName).Success)
                     {
-                        RegistryKey rk4 = rk3.OpenSubKey(s);
-                        foreach (string s2 in rk4.GetSubKeyNames())
+                        RegistryKey deviceKey = busKey.OpenSubKey(deviceName);
+                        foreach (string instanceName in deviceKey.GetSubKeyNames())
                         {
-                            RegistryKey rk5 = rk4.OpenSubKey(s2);
-                            if (rk5 != null)
+                            RegistryKey instanceKey = deviceKey.OpenSubKey(instanceName);
+                            if (instanceKey != null)
                             {
-                                RegistryKey rk6 = rk5.OpenSubKey("Device Parameters");
-                                if (rk6 != null)
+                                RegistryKey parametersKey = instanceKey.OpenSubKey("Device Parameters");
+                                if (parametersKey != null)
                                 {
                                     // Every instance ever enumerated is listed here, including
                                     // boards not plugged in now, which is why the caller checks
                                     // the live port names.
-                                    commList.Add((string)rk6.GetValue("PortName"));
-                                    rk6.Close();
+                                    commList.Add((string)parametersKey.GetValue("PortName"));
+                                    parametersKey.Close();
                                 }
-                                rk5.Close();
+                                instanceKey.Close();
                             }
                         }
-                        rk4.Close();
+                        deviceKey.Close();
                     }
                 }
-                rk3.Close();
+                busKey.Close();
             }
-            rk2.Close();
+            enumKey.Close();
             // Return List of ports for the device id-prod id combo.
             return commList;
         }

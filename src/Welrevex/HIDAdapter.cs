@@ -56,7 +56,7 @@ namespace Welrevex
         {
             // Only devices with vendor ID 0x1F00 and a product ID listed in SupportedDevices are
             // returned, each given by its device path.
-            return HidLibrary.HidDevices.Enumerate(0x1F00, SupportedDevices).Select(x => x.DevicePath).ToArray();
+            return HidLibrary.HidDevices.Enumerate(HIDRaw.VendorId, SupportedDevices).Select(x => x.DevicePath).ToArray();
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace Welrevex
 {
     class HIDRaw : IDisposable
     {
-        const int VendorId = 0x1F00;
+        internal const int VendorId = 0x1F00;
         private readonly HidDevice _hidDevice;
         private int _isReading = 0;
 
@@ -116,11 +116,11 @@ namespace Welrevex
                     // The first data byte is the payload length. A payload is raised only when it
                     // fits in the Data.Length - 1 bytes after it. For example, with 64 data bytes
                     // and a prefix of 10, bytes 1 to 10 are passed on.
-                    byte[] xData = new byte[report.Data[0]];
-                    if (xData.Length <= (report.Data.Length - 1))
+                    byte[] payload = new byte[report.Data[0]];
+                    if (payload.Length <= (report.Data.Length - 1))
                     {
-                        Array.Copy(report.Data, 1, xData, 0, xData.Length);
-                        DataReceived(xData);
+                        Array.Copy(report.Data, 1, payload, 0, payload.Length);
+                        DataReceived(payload);
                     }
                 }
             }
